@@ -138,13 +138,11 @@ public class InGameMenu : MonoBehaviour {
 	/// </summary>
 	public void Start()
 	{
-		// time is set from timeForXP before the saved timeForXP is read below, so it holds the
-		// inspector value.
-		time = timeForXP;
 		score1 = PlayerPrefs.HasKey("score1") ? PlayerPrefs.GetInt("score1") : 0;
 		ballXP = PlayerPrefs.GetInt("ballXP", ballXP);
 		CurrentLevel = PlayerPrefs.HasKey("LevelCur") ? PlayerPrefs.GetInt("LevelCur") : 1;
 		timeForXP = PlayerPrefs.GetFloat("timeForXP", timeForXP);
+		time = timeForXP;
 
 		isBye = PlayerPrefs.HasKey("BuyAuto1") ? PlayerPrefs.GetInt("BuyAuto1") : 0;
 		isBye1 = PlayerPrefs.HasKey("BuyAuto2") ? PlayerPrefs.GetInt("BuyAuto2") : 0;
@@ -378,17 +376,17 @@ public class InGameMenu : MonoBehaviour {
 	public void btnSoundOnOff()
 	{
 		bool bPausePressed;
-		// The toggle state is kept under "pause": 0 turns the listener on and stores 1, anything
+		// The toggle state is kept under "sound": 0 turns the listener on and stores 1, anything
 		// else turns it off and stores 0.
-		if (PlayerPrefs.GetInt("pause") == 0)
+		if (PlayerPrefs.GetInt("sound") == 0)
 		{
-			PlayerPrefs.SetInt("pause", 1);
+			PlayerPrefs.SetInt("sound", 1);
 			bPausePressed = true;
 			ImageSoundButton.sprite = SoundEnabled;
 		}
 		else
 		{
-			PlayerPrefs.SetInt("pause", 0);
+			PlayerPrefs.SetInt("sound", 0);
 			bPausePressed = false;
 			ImageSoundButton.sprite = SoundDisabled;
 		}
