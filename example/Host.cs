@@ -114,6 +114,8 @@ public static class Host
 			Image image = g.GetComponent<Image>();
 			if (image != null)
 				shown += " [" + image.sprite?.name + ", fill " + image.fillAmount.ToString("F2") + "]";
+			if (g.transform.position.magnitude != 0)
+				shown += " at " + g.transform.position;
 			if (g.transform.eulerAngles.x != 0)
 				shown += " turned " + g.transform.eulerAngles.x.ToString("F0");
 			Console.WriteLine(shown);

@@ -169,7 +169,7 @@ public static class Scenes
 		paper.gameObject.AddComponent<PlayerController>();
 		BoxCollider basket = Add<BoxCollider>("Basket");
 		basket.isTrigger = true;
-		basket.size = new Vector3(2, 2, 2);
+		basket.size = new Vector3(2, 4, 4);
 		basket.transform.position = new Vector3(0, 0, 12.5f);
 
 		Clickable<Remove>("Remove");
