@@ -181,12 +181,17 @@ public class InGameMenu : MonoBehaviour {
 	// Новая игра со сбросом сохранённого прогресса
 	public void NewGame()
 	{
-		// Also clears the saved score, unlike ReplayGame. time reuses the current timeForXP, which
-		// is not reset here.
+		// Also clears the saved score, unlike ReplayGame, and starts again from level 1 with 60
+		// seconds and 5 hits.
 		PlayerPrefs.DeleteKey("score1");
 		PlayerPrefs.DeleteKey("ballXP");
 		PlayerPrefs.DeleteKey("timeForXP");
 		PlayerPrefs.DeleteKey("LevelCur");
+
+		score1 = 0;
+		ballXP = 5;
+		timeForXP = 60;
+		CurrentLevel = 1;
 
 		LoseOptions.SetActive(false);
 		isTime = false;

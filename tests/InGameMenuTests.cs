@@ -124,8 +124,10 @@ public class InGameMenuTests
 		menu.ChangeLevel();
 		menu.balls = 3;
 		Do("click InGameMenu NewGame");
-		Assert.Equal((0, 90f), (menu.balls, menu.time));
+		Assert.Equal((1, 5, 60f, 60f, 0, 0), (menu.CurrentLevel, menu.ballXP, menu.timeForXP, menu.time, menu.balls, menu.score1));
 		Assert.False(PlayerPrefs.HasKey("score1") || PlayerPrefs.HasKey("LevelCur") || PlayerPrefs.HasKey("ballXP") || PlayerPrefs.HasKey("timeForXP"));
+		Do("click InGameMenu ChangeLevel");
+		Assert.Equal((2, 0), (PlayerPrefs.GetInt("LevelCur"), PlayerPrefs.GetInt("score1")));
 	}
 
 	[Fact]
