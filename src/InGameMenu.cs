@@ -380,23 +380,23 @@ public class InGameMenu : MonoBehaviour {
 	// нажатие на кнопку звука
 	public void btnSoundOnOff()
 	{
-		bool bPausePressed;
+		bool bSoundOn;
 		// The toggle state is kept under "sound": 0 turns the listener on and stores 1, anything
 		// else turns it off and stores 0.
 		if (PlayerPrefs.GetInt("sound") == 0)
 		{
 			PlayerPrefs.SetInt("sound", 1);
-			bPausePressed = true;
+			bSoundOn = true;
 			ImageSoundButton.sprite = SoundEnabled;
 		}
 		else
 		{
 			PlayerPrefs.SetInt("sound", 0);
-			bPausePressed = false;
+			bSoundOn = false;
 			ImageSoundButton.sprite = SoundDisabled;
 		}
 		// Needs an object named "Main Camera" with an AudioListener.
-		GameObject.Find("Main Camera").GetComponent<AudioListener>().enabled = bPausePressed;
+		GameObject.Find("Main Camera").GetComponent<AudioListener>().enabled = bSoundOn;
 	}
 
 	public void DestroyPaper(int i)

@@ -148,20 +148,20 @@ public class MenuManager : MonoBehaviour {
 	// нажатие на кнопку звука
 	public void btnSoundOnOff()
 	{
-		bool bPausePressed;
+		bool bSoundOn;
 		if (PlayerPrefs.GetInt("sound") == 0)
 		{
 			PlayerPrefs.SetInt("sound", 1);
-			bPausePressed = true;
+			bSoundOn = true;
 			ImageSoundButton.sprite = SoundEnabled;
 		}
 		else
 		{
 			PlayerPrefs.SetInt("sound", 0);
-			bPausePressed = false;
+			bSoundOn = false;
 			ImageSoundButton.sprite = SoundDisabled;
 		}
-		GameObject.Find("Main Camera").GetComponent<AudioListener>().enabled = bPausePressed;
+		GameObject.Find("Main Camera").GetComponent<AudioListener>().enabled = bSoundOn;
 	}
 
 	void Awake()
