@@ -1,7 +1,5 @@
 namespace ChartboostSDK
 {
-    using System.Runtime.CompilerServices;
-
     public enum CBClickError
     {
         UriInvalid,
